@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Tints theMaterial red once a player bullet enters the trigger. Nothing shown ever clears
+/// startFlashTime, so the tint stays on after the first hit.
+/// </summary>
+public class AirFlashScript : MonoBehaviour {
+	
+	public bool startFlashTime;
+	private float startFlashTimer;
+	private float flashTimed = .1f;
+	public GameObject theMaterial;
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (startFlashTime)
+		{
+			GameObject base1 = theMaterial;
+			startFlashTimer += Time.deltaTime;
+			// A new material copy is made every frame while flashing, so the tint never reaches
+			// the shared material used by other renderers.
+			base1.renderer.material = Instantiate(base1.renderer.material) as Material;
+			base1.renderer.material.color = new Color (1f,.05f,.02f);
+		}
+		else
+		{
+			GameObject base1 = theMaterial;
+			theMaterial.renderer.material.color = Color.white;
+		}
+	
+	}
+	
+	
+	void OnTriggerEnter (Collider Bullet)
+	{
+		if (Bullet.gameObject.tag == "playerBullet")
+		{
+			startFlashTime = true;
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class dude : MonoBehaviour {
+	
+	public Transform thePlayer;
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		// Turns to face the player's current position every frame; thePlayer must be assigned.
+		Vector3 lookTarget = new Vector3 (thePlayer.position.x, thePlayer.position.y, thePlayer.position.z);
+		
+		transform.LookAt(lookTarget);
+		
+	}
+}
