@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Tints theMaterial red once a player bullet enters the trigger. Nothing shown ever clears
-/// startFlashTime, so the tint stays on after the first hit.
+/// Tints theMaterial red for flashTimed (0.1 s) once a player bullet enters the trigger.
 /// </summary>
 public class AirFlashScript : MonoBehaviour {
 	
@@ -29,6 +28,11 @@ public class AirFlashScript : MonoBehaviour {
 		{
 			GameObject base1 = theMaterial;
 			theMaterial.renderer.material.color = Color.white;
+		}
+		if (startFlashTimer >= flashTimed)
+		{
+			startFlashTime = false;
+			startFlashTimer = 0f;
 		}
 	
 	}

@@ -111,7 +111,7 @@ public class AnimationScript : MonoBehaviour {
 		// jump2 is set when the player lands with no jumps left, so this branch starts the first
 		// jump. The branch below replays Jump from the start for a second press while jump is
 		// still set.
-		if(Input.GetKeyDown (KeyCode.Space) && jump2)
+		if(Input.GetKeyDown (KeyCode.W) && jump2)
 		{
 			animation.Stop("Idle");
 			animation.Stop("Run");
@@ -120,7 +120,7 @@ public class AnimationScript : MonoBehaviour {
 			jump = true;
 		}
 		
-		if(Input.GetKeyDown (KeyCode.Space) && jump)
+		if(Input.GetKeyDown (KeyCode.W) && jump)
 		{
 			animation.Stop("Idle");
 			animation.Stop("Run");

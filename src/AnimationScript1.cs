@@ -141,9 +141,8 @@ public class AnimationScript1 : MonoBehaviour {
 			anim.SetInteger("counter", 1);
 		}
 		
-		// This check runs after the one above, so a single W press from the ground sets counter 1,
-		// then at once sets it to 2.
-		if (!grounded && Input.GetKeyDown (KeyCode.W))
+		// A W press in the air sets the double jump's counter.
+		else if (!grounded && Input.GetKeyDown (KeyCode.W))
 		{
 			anim.SetInteger("counter", 2);
 		}
@@ -201,7 +200,7 @@ public class AnimationScript1 : MonoBehaviour {
 		}
 	}
 	
-	void OnCollisionExist()
+	void OnCollisionExit()
 	{
 		grounded = false;
 	}

@@ -12,7 +12,7 @@ public class EMeleeCollider : MonoBehaviour {
 		Destroy(gameObject,.5f);
 	}
 	
-	void OnTiggerEnter (Collider col)
+	void OnTriggerEnter (Collider col)
 	{
 		if (col.tag == "Player")
 		{

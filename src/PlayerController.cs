@@ -347,13 +347,13 @@ public class PlayerController : MonoBehaviour {
 	void CheckForInput (){
 		
 		//Grenade
-		if(Input.GetKeyDown (KeyCode.Mouse2) && isBlack == true && remainingGMeter >= 100){
+		if(Input.GetKeyDown (KeyCode.Mouse1) && isBlack == true && remainingGMeter >= 100){
 			Instantiate(grenadePrefab,grenadeSpawn.position, grenadeSpawn.rotation);
 			remainingGMeter -= 100;}
 		
 		// The air twirl needs an earlier jump this airtime (aCounter) and 75 stamina, and it uses
 		// the single charge slot.
-		if(Input.GetKeyDown (KeyCode.Mouse2) && isWhite == true && isAirborn == true && aCounter > 0 && remainingStamina >= 75){
+		if(Input.GetKeyDown (KeyCode.Mouse1) && isWhite == true && isAirborn == true && aCounter > 0 && remainingStamina >= 75){
 			chargeCounter ++;
 			rigidbody.AddForce(0, 300, 0);
 			aCounter = 0;
@@ -362,11 +362,11 @@ public class PlayerController : MonoBehaviour {
 		}
 
 		//Shoot/Slash
-		if(Input.GetKey(KeyCode.Mouse1) && isBlack == true){
+		if(Input.GetKey(KeyCode.Mouse0) && isBlack == true){
 		Shoot();
 		print("isShooting");
 		} 
-		else if (Input.GetKey(KeyCode.Mouse1) && isWhite == true){
+		else if (Input.GetKey(KeyCode.Mouse0) && isWhite == true){
 		Slash();
 		}
 		//Change Weapon
@@ -538,11 +538,11 @@ public class PlayerController : MonoBehaviour {
 	void CheckForCharge () {
 		// Holding the button on the ground roots the player and drains stamina at 100 per second.
 		// Releasing it spends 40 more and starts the lunge.
-		if (Input.GetKey (KeyCode.Mouse2) && isWhite == true && isAirborn == false){
+		if (Input.GetKey (KeyCode.Mouse1) && isWhite == true && isAirborn == false){
 		canMove = false;
 		if (isCharging == true){
 		remainingStamina -= staminaRegen * Time.deltaTime * 100;}}
-			else if (Input.GetKeyUp(KeyCode.Mouse2) && isWhite == true && isAirborn == false){
+			else if (Input.GetKeyUp(KeyCode.Mouse1) && isWhite == true && isAirborn == false){
 				remainingStamina -= 40;
 				startChargeTimer = true;
 				chargeCounter ++;

@@ -32,7 +32,7 @@ public class TwirlDeath : MonoBehaviour {
 		}
 	}
 	
-	void OnCollision (Collision hit)
+	void OnCollisionEnter (Collision hit)
 	{
 		if(hit.gameObject)
 		{
