@@ -9,17 +9,42 @@ using UnityEngine;
 /// </summary>
 public static class Play
 {
+	// The scripts' statics as they stand before any test has run a frame.
+	static readonly Tuple<FieldInfo, object>[] first = typeof(PlayerController).Assembly.GetTypes()
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral).Select(f => Tuple.Create(f, f.GetValue(null))).ToArray();
+
 	public static void Start(int level)
 	{
-		foreach (Type t in typeof(PlayerController).Assembly.GetTypes())
-		{
-			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral) f.SetValue(null, null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
-		}
+		foreach (var f in first) f.Item1.SetValue(null, f.Item2);
 		Scenes.Register();
 		Host.Reset();
 		Host.Load(level);
+	}
+
+	/// <summary>Level 1, walked into the start popup, and Continue: the clock and the spawners run.</summary>
+	public static void Match()
+	{
+		Start(1);
+		Frames(60, KeyCode.D);
+		Click("Continue");
+	}
+
+	public static GameObject Obj(string name) { return Host.Objects.FirstOrDefault(o => o.name == name); }
+	public static int Count(string name) { return Host.Objects.Count(o => o.name == name); }
+	public static GameObject Player { get { return Obj("Player"); } }
+	public static PlayerController Controller { get { return Player.GetComponent<PlayerController>(); } }
+
+	// Runs frames and counts the objects of this name made in them.
+	public static int Made(string name, int frames, params KeyCode[] keys)
+	{
+		var seen = new System.Collections.Generic.HashSet<GameObject>();
+		for (int i = 0; i < frames; i++)
+		{
+			Host.Frame(keys);
+			foreach (GameObject o in Host.Objects.Where(o => o.name == name)) seen.Add(o);
+		}
+		return seen.Count;
 	}
 
 	public static void Frames(int n, params KeyCode[] keys)
