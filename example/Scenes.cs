@@ -171,7 +171,8 @@ public static class Scenes
 		player.tag = "Player";
 		player.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Transform pt = player.transform;
-		Body(player);
+		// A mass of 2 keeps a double jump (2 x 13 units a second) well inside the play area.
+		Body(player).mass = 2;
 		Box(player, 1, 2, 1);
 		Add<AudioSource>(player);
 		Add<Animator>(player);

@@ -79,9 +79,10 @@ namespace UnityEngine
 			{
 				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
-				rb.transform.position += rb.velocity * dt;
 				Collider own = rb.collider;
-				if (own != null && !own.isTrigger) Rest(rb, own, all);
+				float bottom = own == null ? 0 : own.bounds.center.y - own.bounds.extents.y;
+				rb.transform.position += rb.velocity * dt;
+				if (own != null && !own.isTrigger) Rest(rb, own, bottom, all);
 			}
 
 			var now = new HashSet<Tuple<Collider, Collider>>();
@@ -101,14 +102,14 @@ namespace UnityEngine
 
 		// Stands the body on the solid box beneath it: no downward speed there, and the sideways
 		// speed dies out within a few frames.
-		static void Rest(Rigidbody rb, Collider own, List<Collider> all)
+		static void Rest(Rigidbody rb, Collider own, float bottomBefore, List<Collider> all)
 		{
 			foreach (Collider s in all)
 			{
 				if (s.isTrigger || s.attachedRigidbody == rb) continue;
 				Bounds a = own.bounds, b = s.bounds;
 				float top = b.center.y + b.extents.y;
-				if (rb.velocity.y > 0 || a.center.y < top || a.center.y - a.extents.y > top + touch) continue;
+				if (rb.velocity.y > 0 || bottomBefore < top - touch || a.center.y - a.extents.y > top + touch) continue;
 				if (Math.Abs(a.center.x - b.center.x) >= a.extents.x + b.extents.x || Math.Abs(a.center.z - b.center.z) >= a.extents.z + b.extents.z) continue;
 				rb.transform.position += new Vector3(0, top - (a.center.y - a.extents.y), 0);
 				rb.velocity = new Vector3(rb.velocity.x * 0.5f, 0, rb.velocity.z * 0.5f);
