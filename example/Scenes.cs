@@ -180,7 +180,11 @@ public static class Scenes
 		Host.Clips(anim, "Idle", "Run", "Jump", "Shoot", "RunShoot", "Attack", "Attack1", "Attack2", "Attack3");
 		Add<Renderer>(player).material = Host.Material("byako");
 
+		// AnimationScript1 runs before PlayerController, so that it sees a charge's release before
+		// that spends the charge; AnimationScript after it, so that it sees a jump counted.
+		AnimationScript1 a1 = Add<AnimationScript1>(player);
 		PlayerController pc = Add<PlayerController>(player);
+		AnimationScript a = Add<AnimationScript>(player);
 		pc.NinjaChar = anim;
 		pc.Ninja = player;
 		pc.staminaCounter = Text("staminaCounter").GetComponent<GUIText>();
@@ -228,8 +232,6 @@ public static class Scenes
 		pc.TwirlSpawn = Child("TwirlSpawn", pt, 0, 0, 0, Quaternion.identity);
 		pc.transSpawn = Child("transSpawn", pt, 0, 0, 0, Quaternion.identity);
 
-		AnimationScript1 a1 = Add<AnimationScript1>(player);
-		AnimationScript a = Add<AnimationScript>(player);
 		a.RShoulder = a1.RShoulder = Child("RShoulder", pt, 0.4f, 0.6f, 0, Quaternion.identity);
 		a.LShoulder = a1.LShoulder = Child("LShoulder", pt, -0.4f, 0.6f, 0, Quaternion.identity);
 		Add<TransformSkin>(player);
