@@ -141,6 +141,19 @@ public static class Scenes
 		return e;
 	}
 
+	// A trigger that shows the script's popup when the player walks into it.
+	static void Popup<T>(string name, float x, GameObject[] spawners) where T : Component, new()
+	{
+		GameObject g = Make(name, x, 1, 0);
+		Box(g, 1, 10, 10, true);
+		T s = Add<T>(g);
+		AudioSource a = Add<AudioSource>(g);
+		Wire(s, "buttonSource", a);
+		Wire(s, "hoverSource", a);
+		Wire(s, "script1", spawners[0]);
+		Wire(s, "script22", spawners[1]);
+	}
+
 	const float Section = 42.62576f;
 
 	// A floor module: a solid box one section long, a JumpEvent marker and a SpawnLevel that is not enabled.
@@ -325,18 +338,8 @@ public static class Scenes
 		te.myObjective = pt;
 
 		// Popups, the tutorial and the sound.
-		GameObject popup = Make("StartPopup", 3, 1, 0);
-		Box(popup, 1, 10, 10, true);
-		EventOneScript1 e1 = Add<EventOneScript1>(popup);
-		e1.buttonSource = e1.hoverSource = Add<AudioSource>(popup);
-		e1.script1 = spawners[0];
-		e1.script22 = spawners[1];
-		GameObject hint = Make("HintPopup", 50, 1, 0);
-		Box(hint, 1, 10, 10, true);
-		EventOneScript e0 = Add<EventOneScript>(hint);
-		e0.buttonSource = e0.hoverSource = Add<AudioSource>(hint);
-		e0.script1 = spawners[0];
-		e0.script22 = spawners[1];
+		Popup<EventOneScript1>("StartPopup", 3, spawners);
+		Popup<EventOneScript>("HintPopup", 50, spawners);
 		TutCounterScript tut = Add<TutCounterScript>(Make("Tutorial"));
 		tut.theWall1 = Make("TutWall1", 20, 5, 0);
 		tut.theWall2 = Make("TutWall2", 26, 5, 0);

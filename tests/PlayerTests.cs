@@ -24,6 +24,11 @@ public class PlayerTests
 	public void WJumpsTwiceAtMostAndLandingAllowsJumpingAgain()
 	{
 		Play.Match();
+		Play.Player.rigidbody.AddForce(0, 500, 0);
+		Play.Frames(3);
+		Assert.False(AnimationScript1.grounded);
+		Play.Frames(60);
+		Assert.True(AnimationScript1.grounded);
 		Play.Frames(1, KeyCode.W);
 		Play.Frames(5);
 		Play.Frames(1, KeyCode.W);

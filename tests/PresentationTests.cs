@@ -130,14 +130,16 @@ public class PresentationTests
 	}
 
 	[Fact]
-	public void AnEnemyMeleeHitboxGoesOnTouchingThePlayer()
+	public void EnemyMeleeHitboxesGoOnTouchingThePlayer()
 	{
 		Play.Match();
 		Play.Frames(1);
 		GameObject prefab = Play.Obj("Spawner1").GetComponent<Spawner1>().myEnemy[0].GetComponent<genericWhiteGround>().attackPrefab;
-		GameObject hitbox = Copy(prefab, Play.Player.transform.position);
+		// Two at once: the player takes one and destroys it, the other goes by itself.
+		GameObject first = Copy(prefab, Play.Player.transform.position);
+		GameObject second = Copy(prefab, Play.Player.transform.position);
 		Play.Frames(2);
-		Assert.True(hitbox == null);
+		Assert.True(first == null && second == null);
 		Assert.Equal(24f, PlayerController.remainingHealth);
 	}
 
