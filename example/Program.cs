@@ -12,7 +12,7 @@ static class Program
 		Host.Load(0);
 		Flush();
 		string line;
-		while (!Host.quit && (line = Console.ReadLine()) != null)
+		while (!Host.HasQuit && (line = Console.ReadLine()) != null)
 		{
 			line = line.Trim();
 			if (line == "" || line.StartsWith("#")) continue;
@@ -40,7 +40,7 @@ static class Program
 
 	static void Run(int frames, params KeyCode[] keys)
 	{
-		for (int i = 0; i < frames && !Host.quit; i++)
+		for (int i = 0; i < frames && !Host.HasQuit; i++)
 		{
 			Host.Frame(keys);
 			Flush();

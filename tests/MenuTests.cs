@@ -46,7 +46,7 @@ public class MenuTests
 		Play.Start(0);
 		Host.Frame();
 		Play.Click("Quit Game");
-		Assert.True(Host.quit);
+		Assert.True(Host.HasQuit);
 	}
 
 	[Fact]
