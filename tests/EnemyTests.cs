@@ -84,9 +84,9 @@ public class EnemyTests
 		Play.Match();
 		PlayerController.currentCombo = 10;
 		Play.Frames(30);
-		Assert.Single(Host.Log.Where(l => l.Contains("Announcer plays KILLINGSPREEE")));
+		Assert.Single(Host.Log, l => l.Contains("Announcer plays KILLINGSPREEE"));
 		PlayerController.currentCombo = 25;
 		Play.Frames(30);
-		Assert.Single(Host.Log.Where(l => l.Contains("Announcer plays GODDLIKE")));
+		Assert.Single(Host.Log, l => l.Contains("Announcer plays GODDLIKE"));
 	}
 }

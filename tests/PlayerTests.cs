@@ -79,7 +79,7 @@ public class PlayerTests
 		Play.Frames(1, KeyCode.Mouse0);
 		Assert.Equal(1, Play.Count("playerBullet(Clone)"));
 		Assert.Equal(1, Play.Count("gunSpark(Clone)"));
-		Assert.Single(Host.Log.Where(l => l.Contains("ShotClip")));
+		Assert.Single(Host.Log, l => l.Contains("ShotClip"));
 		Play.Frames(11);
 		Assert.Equal(2, Host.Log.Count(l => l.Contains("ShotClip")));
 		GameObject[] bullets = GameObject.FindGameObjectsWithTag("playerBullet");

@@ -65,7 +65,7 @@ public class PresentationTests
 		Assert.True(Play.Obj("LevelAudio").audio.loop);
 		CGameController.Timer = 0;
 		Play.Frames(2);
-		Assert.Single(Host.Log.Where(l => l.Contains("GameOverClip")));
+		Assert.Single(Host.Log, l => l.Contains("GameOverClip"));
 	}
 
 	[Fact]
