@@ -38,7 +38,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever, Clamp = Once }
+	public enum WrapMode { Default, Loop, Clamp }
 
 	public sealed class AnimationState
 	{
