@@ -9,8 +9,7 @@ public class EnemyTests
 	static GameObject Enemy(int kind, float ahead)
 	{
 		Play.Frames(1);
-		GameObject prefab = Play.Obj("Spawner1").GetComponent<Spawner1>().myEnemy[kind];
-		return (GameObject)Object.Instantiate(prefab, Play.Player.transform.position + new Vector3(ahead, 0, 0), prefab.transform.rotation);
+		return Play.Copy(Play.Kinds[kind], Play.Player.transform.position + new Vector3(ahead, 0, 0));
 	}
 
 	[Fact]

@@ -35,6 +35,11 @@ public static class Play
 	public static GameObject Player { get { return Obj("Player"); } }
 	public static PlayerController Controller { get { return Player.GetComponent<PlayerController>(); } }
 
+	/// <summary>Spawner1's enemy prefabs: WhiteGround, WhiteAir, BlackAir and Black (the spawners are on after a frame of play).</summary>
+	public static GameObject[] Kinds { get { return Obj("Spawner1").GetComponent<Spawner1>().myEnemy; } }
+
+	public static GameObject Copy(GameObject prefab, Vector3 at) { return (GameObject)UnityEngine.Object.Instantiate(prefab, at, prefab.transform.rotation); }
+
 	// Runs frames and counts the objects of this name made in them.
 	public static int Made(string name, int frames, params KeyCode[] keys)
 	{

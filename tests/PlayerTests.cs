@@ -153,7 +153,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void TheAirTwirlNeedsAJumpAndCostsSeventyFiveStamina()
+	public void TheAirTwirlCostsSeventyFiveStaminaAndGoesOnAHit()
 	{
 		Play.Match();
 		Play.Frames(1, KeyCode.Space);
@@ -165,5 +165,8 @@ public class PlayerTests
 		Play.Frames(1, KeyCode.W);
 		Play.Frames(1, KeyCode.Mouse1);
 		Assert.Equal(1, Play.Count("twirl(Clone)"));
+		Play.Obj("White").transform.position = Play.Player.transform.position + new Vector3(1, 0, 0);
+		Play.Frames(2);
+		Assert.Equal(0, Play.Count("twirl(Clone)"));
 	}
 }

@@ -7,13 +7,11 @@ public class PresentationTests
 {
 	static float X(string name) { return Play.Obj(name).transform.position.x; }
 
-	static GameObject Copy(GameObject prefab, Vector3 at) { return (GameObject)Object.Instantiate(prefab, at, prefab.transform.rotation); }
-
 	[Fact]
 	public void TheCameraAndSkylineFollowAndTheMidGroundScrollsAgainstTheSteps()
 	{
 		Play.Match();
-		GameObject mid = Copy(Play.Obj("EventTrigger").GetComponent<TheEvent>().myMGround[0], new Vector3(10, 3, 20));
+		GameObject mid = Play.Copy(Play.Obj("EventTrigger").GetComponent<TheEvent>().myMGround[0], new Vector3(10, 3, 20));
 		Play.Frames(60, KeyCode.D);
 		Assert.Equal(10 - 1.9f, mid.transform.position.x, 2);
 		Play.Frames(60, KeyCode.A);
@@ -114,10 +112,10 @@ public class PresentationTests
 		Assert.True(slash == null);
 
 		PlayerController pc = Play.Controller;
-		GameObject bullet = Copy(pc.bulletPrefab, new Vector3(0, 30, 0));
-		GameObject enemyBullet = Copy(Play.Obj("White").GetComponent<genericWhite>().attackPrefab, new Vector3(0, 30, 0));
-		GameObject hitbox = Copy(Play.Obj("Spawner1").GetComponent<Spawner1>().myEnemy[3].GetComponent<genericBlack>().attackPrefab, new Vector3(0, 30, 0));
-		GameObject effect = Copy(pc.theParticles, new Vector3(0, 30, 0));
+		GameObject bullet = Play.Copy(pc.bulletPrefab, new Vector3(0, 30, 0));
+		GameObject enemyBullet = Play.Copy(Play.Obj("White").GetComponent<genericWhite>().attackPrefab, new Vector3(0, 30, 0));
+		GameObject hitbox = Play.Copy(Play.Kinds[3].GetComponent<genericBlack>().attackPrefab, new Vector3(0, 30, 0));
+		GameObject effect = Play.Copy(pc.theParticles, new Vector3(0, 30, 0));
 		// Each starts in the next frame: the bullet goes 0.25 s later, the hitbox 0.5 s, the enemy
 		// bullet 0.75 s, and the effect when its particles end, 0.5 s after it was made.
 		Play.Frames(17);
@@ -134,29 +132,13 @@ public class PresentationTests
 	{
 		Play.Match();
 		Play.Frames(1);
-		GameObject prefab = Play.Obj("Spawner1").GetComponent<Spawner1>().myEnemy[0].GetComponent<genericWhiteGround>().attackPrefab;
+		GameObject prefab = Play.Kinds[0].GetComponent<genericWhiteGround>().attackPrefab;
 		// Two at once: the player takes one and destroys it, the other goes by itself.
-		GameObject first = Copy(prefab, Play.Player.transform.position);
-		GameObject second = Copy(prefab, Play.Player.transform.position);
+		GameObject first = Play.Copy(prefab, Play.Player.transform.position);
+		GameObject second = Play.Copy(prefab, Play.Player.transform.position);
 		Play.Frames(2);
 		Assert.True(first == null && second == null);
 		Assert.Equal(24f, PlayerController.remainingHealth);
-	}
-
-	[Fact]
-	public void TheTwirlGoesOnHittingAnEnemy()
-	{
-		Play.Match();
-		Play.Frames(1, KeyCode.Space);
-		Play.Frames(1, KeyCode.W);
-		Play.Frames(10);
-		Play.Frames(1, KeyCode.Mouse1);
-		GameObject twirl = Play.Obj("twirl(Clone)");
-		Play.Frames(1);
-		Assert.True(twirl != null);
-		Play.Obj("White").transform.position = Play.Player.transform.position + new Vector3(1, 0, 0);
-		Play.Frames(2);
-		Assert.True(twirl == null);
 	}
 
 	[Fact]
@@ -164,11 +146,11 @@ public class PresentationTests
 	{
 		Play.Match();
 		Play.Frames(1);
-		GameObject[] kinds = Play.Obj("Spawner1").GetComponent<Spawner1>().myEnemy;
-		GameObject air = Copy(kinds[1], new Vector3(0, 30, 0));
-		GameObject ground = Copy(kinds[0], new Vector3(10, 30, 0));
-		Copy(Play.Controller.bulletPrefab, air.transform.position);
-		Copy(Play.Controller.bulletPrefab, ground.transform.position);
+		GameObject[] kinds = Play.Kinds;
+		GameObject air = Play.Copy(kinds[1], new Vector3(0, 30, 0));
+		GameObject ground = Play.Copy(kinds[0], new Vector3(10, 30, 0));
+		Play.Copy(Play.Controller.bulletPrefab, air.transform.position);
+		Play.Copy(Play.Controller.bulletPrefab, ground.transform.position);
 		Color red = new Color(1, 0.05f, 0.02f);
 		Play.Frames(2);
 		Assert.Equal(red, air.GetComponent<AirFlashScript>().theMaterial.renderer.material.color);

@@ -92,8 +92,7 @@ public class WorldTests
 	{
 		Play.Match();
 		Play.Frames(1);
-		GameObject prefab = Play.Obj("Spawner1").GetComponent<Spawner1>().myEnemy[0];
-		GameObject e = (GameObject)Object.Instantiate(prefab, new Vector3(Section / 2 + 4, 1, 0), prefab.transform.rotation);
+		GameObject e = Play.Copy(Play.Kinds[0], new Vector3(Section / 2 + 4, 1, 0));
 		Play.Frames(2);
 		Assert.Equal(0f, e.rigidbody.velocity.y, 1);
 		e.transform.position = new Vector3(Section / 2 + 2, 1, 0);
