@@ -132,7 +132,8 @@ public static class Scenes
 		T s = Add<T>(e);
 		Wire(s, "theMaterial", body);
 		Wire(s, "thePlayer", player);
-		Wire(s, "attackSpawn", Child("attackSpawn", e.transform, 0, 0, 1.2f, flyer ? Quaternion.Euler(90, 0, 0) : Quaternion.identity));
+		bool shoots = attack.GetComponent<Projectile1>() != null;
+		Wire(s, "attackSpawn", Child("attackSpawn", e.transform, 0, 0, 1.2f, shoots ? Quaternion.Euler(90, 0, 0) : Quaternion.identity));
 		Wire(s, "theParticles", Prefab(Effect<TransScript>("death", 0.5f)));
 		Wire(s, "theParticles2", Prefab(Effect<EnemyMeleeScript>("attackFlash", 0.5f)));
 		Wire(s, "theParticles3", Prefab(Effect<ImpactSparkScript>("hitSpark", 0.25f)));
