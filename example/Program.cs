@@ -57,7 +57,7 @@ static class Program
 	{
 		Console.WriteLine("--- frame {0}, {1:0.00} s", Host.Frames, Time.time);
 		foreach (Host.GuiCall g in Host.Gui)
-			Console.WriteLine("  {0} [{1}] \"{2}\" {3}", g.kind, g.skin, g.text, g.rect);
+			Console.WriteLine("  {0} [{1}] \"{2}\" {3}{4}", g.kind, g.skin, g.text, g.rect, g.kind == "Box" && !g.color.Equals(Color.black) ? " colour " + g.color : "");
 		foreach (GUIText t in Host.Objects.SelectMany(o => o.GetComponents<GUIText>()))
 			Console.WriteLine("  text {0}: \"{1}\"", t.name, t.text);
 		foreach (GameObject o in Host.Objects.Where(o => o.tag != "Untagged"))

@@ -185,8 +185,11 @@ public static class Scenes
 		player.tag = "Player";
 		player.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Transform pt = player.transform;
-		// A mass of 2 keeps a double jump (2 x 13 units a second) well inside the play area.
-		Body(player).mass = 2;
+		// A mass of 2 keeps a double jump (2 x 13 units a second) well inside the play area; the
+		// depth is locked, as a 2.5D scene locks its player, so knock-backs keep it on the lane.
+		Rigidbody prb = Body(player);
+		prb.mass = 2;
+		prb.constraints = RigidbodyConstraints.FreezePositionZ;
 		Box(player, 1, 2, 1);
 		Add<AudioSource>(player);
 		Add<Animator>(player);
@@ -194,11 +197,12 @@ public static class Scenes
 		Host.Clips(anim, "Idle", "Run", "Jump", "Shoot", "RunShoot", "Attack", "Attack1", "Attack2", "Attack3");
 		Add<Renderer>(player).material = Host.Material("byako");
 
-		// AnimationScript1 runs before PlayerController, so that it sees a charge's release before
-		// that spends the charge; AnimationScript after it, so that it sees a jump counted.
+		// Both animation scripts run before PlayerController: AnimationScript1 sees a charge's
+		// release before that spends the charge, and AnimationScript re-arms the Jump clip before
+		// the jump is counted, so that the take-off plays it until landing.
 		AnimationScript1 a1 = Add<AnimationScript1>(player);
-		PlayerController pc = Add<PlayerController>(player);
 		AnimationScript a = Add<AnimationScript>(player);
+		PlayerController pc = Add<PlayerController>(player);
 		pc.NinjaChar = anim;
 		pc.Ninja = player;
 		pc.staminaCounter = Text("staminaCounter").GetComponent<GUIText>();
@@ -294,14 +298,19 @@ public static class Scenes
 		int[] far = { 15, 45, 60, 30 };
 		for (int i = 0; i < 4; i++)
 		{
-			spawners[i] = Make(i == 3 ? "Spawner" : "Spawner" + (i + 1), far[i], 1, 0);
+			// The creep spawners ride on Spawner1, so that they come into play ahead of the player
+			// when woken.
+			spawners[i] = Make(i == 3 ? "Spawner" : "Spawner" + (i + 1), far[i], 1, 0, i >= 2 ? spawners[0].transform : null);
 			Component s = i == 0 ? (Component)Add<Spawner1>(spawners[i]) : i == 1 ? Add<Spawner2>(spawners[i]) : i == 2 ? Add<Spawner3>(spawners[i]) : (Component)Add<Spawner>(spawners[i]);
 			Wire(s, "myEnemy", new[] { whiteGround, whiteAir, blackAir, black });
 			Wire(s, "thePlayer", pt);
 			Wire(s, "myObjective", pt);
 			Wire(s, "speed", 30);
 		}
-		Spawner4 s4 = Add<Spawner4>(Make("Spawner4", 40, 1, 0));
+		// Spawner4 holds closer than its default 40, so that the pounder comes inside the walls
+		// that the camera raises 15 units either side of the player, and within its chase range.
+		Spawner4 s4 = Add<Spawner4>(Make("Spawner4", 8, 1, 0));
+		s4.MaxDist = 8;
 		s4.myEnemy = new[] { pounder, pounder };
 		s4.thePlayer = s4.myObjective = pt;
 		s4.speed = s4.speed2;
@@ -364,10 +373,11 @@ public static class Scenes
 		Add<ComboAudio>(announcer);
 
 		// The game controller, made last so that it draws the clock in the frame in which the
-		// popup starts it: a trigger that holds the whole play area.
+		// popup starts it: a trigger that holds the whole play area, long enough that the modules
+		// laid up to 107 units ahead stay inside it.
 		GameObject game = Make("GameController", 0, 1, 0);
 		CGameController cg = Add<CGameController>(game);
-		Box(game, 160, 80, 60, true);
+		Box(game, 300, 80, 60, true);
 		Body(game, false, true);
 		sl.myObjective = start.GetComponent<SpawnLevel1>().myObjective = start.GetComponent<SpawnLevel2>().myObjective = te.gameController = game.transform;
 		cg.thePlayer = cg.myObjective = pt;

@@ -134,7 +134,7 @@ public class AnimationScript : MonoBehaviour {
 		if(Input.GetKey (KeyCode.Mouse0) && PlayerController.isBlack)
 		{
 			animation.Stop("Idle");
-			animation.Stop("Run");
+			if(Mathf.Abs(Input.GetAxis ("Horizontal")) <= .2f) animation.Stop("Run");
 			animation.Stop("RunShoot");
 			animation.Play("Shoot");
 			

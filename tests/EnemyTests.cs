@@ -45,6 +45,17 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void ABlacksBlowCostsHealthAndThePlayerStaysOnTheLane()
+	{
+		Play.Match();
+		Enemy(3, 3);
+		Play.Frames(200);
+		Assert.Equal(24f, PlayerController.remainingHealth);
+		Assert.Equal(0f, Play.Player.transform.position.z, 3);
+		Assert.InRange(Play.Player.transform.position.y, 0.99f, 1.01f);
+	}
+
+	[Fact]
 	public void BlackEnemiesOnlyTakeDamageFromTheKatana()
 	{
 		Play.Match();

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -38,6 +39,19 @@ public class MatchTests
 		CGameController.Timer = 1f;
 		Play.Frames(2);
 		Assert.Equal(Color.black, Clock().color);
+	}
+
+	[Fact]
+	public void TheExamplePrintsTheClockRedUnderSixSeconds()
+	{
+		Play.Start(0);
+		var output = new StringWriter();
+		TextWriter console = System.Console.Out;
+		System.Console.SetIn(new StringReader("click Start Game\nclick Continue\nclick Continue\nclick Continue\nD 60\nclick Continue\nwait 3330\n"));
+		System.Console.SetOut(output);
+		try { typeof(Scenes).Assembly.EntryPoint.Invoke(null, null); }
+		finally { System.Console.SetOut(console); }
+		Assert.Contains("Box [mySkin2] \"0:05\" (853.33, 108, 213, 54) colour RGBA(1, 0, 0, 1)", output.ToString());
 	}
 
 	[Fact]

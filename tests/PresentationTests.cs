@@ -199,9 +199,20 @@ public class PresentationTests
 		Assert.True(clips.IsPlaying("Run"));
 		Assert.False(clips.IsPlaying("Idle"));
 		Play.Frames(1, KeyCode.D, KeyCode.Mouse0);
+		Assert.True(clips.IsPlaying("Run") && clips.IsPlaying("RunShoot"));
+		Assert.False(clips.IsPlaying("Shoot"));
+		Play.Frames(1, KeyCode.Mouse0);
 		Assert.True(clips.IsPlaying("Shoot"));
+		Assert.False(clips.IsPlaying("Run") || clips.IsPlaying("RunShoot"));
+		// Jump plays from take-off to landing, on a first jump and on a double jump.
 		Play.Frames(1, KeyCode.W);
+		Play.Frames(20);
 		Assert.True(clips.IsPlaying("Jump"));
+		Play.Frames(1, KeyCode.W);
+		Play.Frames(20);
+		Assert.True(clips.IsPlaying("Jump"));
+		Play.Frames(300);
+		Assert.False(clips.IsPlaying("Jump"));
 		Play.Frames(1, KeyCode.Space);
 		Play.Frames(1, KeyCode.Mouse0);
 		Assert.True(clips.IsPlaying("Attack3"));

@@ -76,15 +76,18 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void FloorLeftBehindIsRemoved()
+	public void FloorAheadStaysAfterAStepBackAndFloorLeftBehindIsRemoved()
 	{
 		Play.Match();
 		GameObject start = Play.Obj("Floor");
-		WalkTo(95);
+		WalkTo(44);
+		Play.Frames(60, KeyCode.A);
+		WalkTo(165);
+		Assert.InRange(Play.Player.transform.position.y, 0.99f, 1.01f);
 		Assert.True(start != null);
-		WalkTo(105);
+		WalkTo(200);
 		Assert.True(start == null);
-		Assert.Equal(2, TheEvent.levelCounter);
+		Assert.Equal(4, TheEvent.levelCounter);
 	}
 
 	[Fact]
@@ -108,12 +111,16 @@ public class WorldTests
 		Play.Frames(1);
 		GameObject pounder = Play.Obj("Spawner4").GetComponent<Spawner4>().myEnemy[0];
 		pounder.GetComponent<genericPounderBlack>().health = 1;
-		TheEvent.levelCounter = 9;
-		WalkTo(Section);
+		TheEvent.levelCounter = 8;
+		WalkTo(2 * Section);
 		Play.Frames(2);
 		Assert.Equal(1, Play.Count("Pounder(Clone)"));
-		Assert.Equal(2, Play.Count("wall(Clone)"));
+		// The pounder comes between the walls, and the creep spawner wakes ahead of the player.
+		float[] walls = Host.Objects.Where(o => o.name == "wall(Clone)").Select(o => o.transform.position.x).OrderBy(x => x).ToArray();
+		Assert.Equal(2, walls.Length);
+		Assert.InRange(Play.Obj("Pounder(Clone)").transform.position.x, walls[0], walls[1]);
 		Assert.True(Play.Obj("Spawner3").active);
+		Assert.InRange(Play.Obj("Spawner3").transform.position.x - Play.Player.transform.position.x, 55f, 61f);
 		float camera = Play.Obj("Main Camera").transform.position.x;
 		Play.Frames(30, KeyCode.A);
 		Assert.Equal(camera, Play.Obj("Main Camera").transform.position.x);
@@ -133,7 +140,7 @@ public class WorldTests
 		Assert.NotEqual(camera, Play.Obj("Main Camera").transform.position.x);
 
 		TheEvent.levelCounter = 9;
-		WalkTo(2 * Section);
+		WalkTo(3 * Section);
 		Play.Frames(2);
 		Assert.True(Play.Obj("Spawner").active);
 		Assert.Equal(2, CGameController.spawnAmountCounter);

@@ -6,6 +6,7 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Impulse, VelocityChange }
+	public enum RigidbodyConstraints { FreezePositionZ = 8 }
 
 	public sealed class Rigidbody : Component
 	{
@@ -13,6 +14,7 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public Vector3 velocity;
+		public RigidbodyConstraints constraints;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
@@ -79,6 +81,7 @@ namespace UnityEngine
 			{
 				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
+				if (rb.constraints == RigidbodyConstraints.FreezePositionZ) rb.velocity = new Vector3(rb.velocity.x, rb.velocity.y, 0);
 				Collider own = rb.collider;
 				float bottom = own == null ? 0 : own.bounds.center.y - own.bounds.extents.y;
 				rb.transform.position += rb.velocity * dt;
