@@ -306,6 +306,9 @@ public static class Scenes
 			Wire(s, "thePlayer", pt);
 			Wire(s, "myObjective", pt);
 			Wire(s, "speed", 30);
+			// Pushed ahead only: a barrage lifts the player, and pulled back by their 3D rule they
+			// would pass under it and run off for good.
+			Wire(s, "speed2", 0);
 		}
 		// Spawner4 holds closer than its default 40, so that the pounder comes inside the walls
 		// that the camera raises 15 units either side of the player, and within its chase range.
@@ -314,6 +317,7 @@ public static class Scenes
 		s4.myEnemy = new[] { pounder, pounder };
 		s4.thePlayer = s4.myObjective = pt;
 		s4.speed = s4.speed2;
+		s4.speed2 = 0;
 
 		// The course: the start floor, the modules, the mid-ground and the block.
 		GameObject floor = Make("Floor");

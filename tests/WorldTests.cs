@@ -121,6 +121,9 @@ public class WorldTests
 		Assert.InRange(Play.Obj("Pounder(Clone)").transform.position.x, walls[0], walls[1]);
 		Assert.True(Play.Obj("Spawner3").active);
 		Assert.InRange(Play.Obj("Spawner3").transform.position.x - Play.Player.transform.position.x, 55f, 61f);
+		// Standing by it, its barrage lifts the player.
+		Play.Frames(270);
+		Assert.True(Play.Player.transform.position.y > 15);
 		float camera = Play.Obj("Main Camera").transform.position.x;
 		Play.Frames(30, KeyCode.A);
 		Assert.Equal(camera, Play.Obj("Main Camera").transform.position.x);
@@ -139,11 +142,17 @@ public class WorldTests
 		Play.Frames(30);
 		Assert.NotEqual(camera, Play.Obj("Main Camera").transform.position.x);
 
+		// The spawners stay ahead of the player that the barrage lifted, and the next pounder comes
+		// between the walls again.
+		Assert.True(Play.Obj("Spawner1").transform.position.x > Play.Player.transform.position.x);
+		Assert.True(Play.Obj("Spawner4").transform.position.x > Play.Player.transform.position.x);
 		TheEvent.levelCounter = 9;
 		WalkTo(3 * Section);
 		Play.Frames(2);
 		Assert.True(Play.Obj("Spawner").active);
 		Assert.Equal(2, CGameController.spawnAmountCounter);
+		walls = Host.Objects.Where(o => o.name == "wall(Clone)").Select(o => o.transform.position.x).OrderBy(x => x).ToArray();
+		Assert.InRange(Play.Obj("Pounder(Clone)").transform.position.x, walls[0], walls[1]);
 	}
 
 	[Fact]
