@@ -9,6 +9,13 @@ public class WorldTests
 
 	static int Enemies() { return Host.Objects.Count(o => o.name.EndsWith("(Clone)") && o.tag.EndsWith("Enemy")); }
 
+	static void PounderBetweenWalls()
+	{
+		float[] walls = Host.Objects.Where(o => o.name == "wall(Clone)").Select(o => o.transform.position.x).OrderBy(x => x).ToArray();
+		Assert.Equal(2, walls.Length);
+		Assert.InRange(Play.Obj("Pounder(Clone)").transform.position.x, walls[0], walls[1]);
+	}
+
 	// Walks right until the player has passed x.
 	static void WalkTo(float x)
 	{
@@ -116,9 +123,7 @@ public class WorldTests
 		Play.Frames(2);
 		Assert.Equal(1, Play.Count("Pounder(Clone)"));
 		// The pounder comes between the walls, and the creep spawner wakes ahead of the player.
-		float[] walls = Host.Objects.Where(o => o.name == "wall(Clone)").Select(o => o.transform.position.x).OrderBy(x => x).ToArray();
-		Assert.Equal(2, walls.Length);
-		Assert.InRange(Play.Obj("Pounder(Clone)").transform.position.x, walls[0], walls[1]);
+		PounderBetweenWalls();
 		Assert.True(Play.Obj("Spawner3").active);
 		Assert.InRange(Play.Obj("Spawner3").transform.position.x - Play.Player.transform.position.x, 55f, 61f);
 		// Standing by it, its barrage lifts the player.
@@ -151,8 +156,7 @@ public class WorldTests
 		Play.Frames(2);
 		Assert.True(Play.Obj("Spawner").active);
 		Assert.Equal(2, CGameController.spawnAmountCounter);
-		walls = Host.Objects.Where(o => o.name == "wall(Clone)").Select(o => o.transform.position.x).OrderBy(x => x).ToArray();
-		Assert.InRange(Play.Obj("Pounder(Clone)").transform.position.x, walls[0], walls[1]);
+		PounderBetweenWalls();
 	}
 
 	[Fact]
