@@ -287,11 +287,12 @@ public static class Scenes
 
 		// Enemies.
 		GameObject bullet = Bullet<Projectile1>("enemyBullet", pt);
-		GameObject whiteGround = Prefab(Enemy<genericWhiteGround>("WhiteGround", "WhiteEnemy", false, Hitbox("enemyAttack1"), pt));
-		GameObject whiteAir = Prefab(Enemy<genericWhiteAir>("WhiteAir", "WhiteEnemy", true, bullet, pt));
-		GameObject blackAir = Prefab(Enemy<genericBlackAir>("BlackAir", "BlackEnemy", true, bullet, pt));
-		GameObject black = Prefab(Enemy<genericBlack>("Black", "BlackEnemy", false, Hitbox("enemyAttack"), pt));
-		GameObject pounder = Prefab(Enemy<genericPounderBlack>("Pounder", "BlackEnemy", false, Hitbox("enemyAttack"), pt));
+		// A prefab can't point into the scene: the spawners give their enemies the target.
+		GameObject whiteGround = Prefab(Enemy<genericWhiteGround>("WhiteGround", "WhiteEnemy", false, Hitbox("enemyAttack1"), null));
+		GameObject whiteAir = Prefab(Enemy<genericWhiteAir>("WhiteAir", "WhiteEnemy", true, bullet, null));
+		GameObject blackAir = Prefab(Enemy<genericBlackAir>("BlackAir", "BlackEnemy", true, bullet, null));
+		GameObject black = Prefab(Enemy<genericBlack>("Black", "BlackEnemy", false, Hitbox("enemyAttack"), null));
+		GameObject pounder = Prefab(Enemy<genericPounderBlack>("Pounder", "BlackEnemy", false, Hitbox("enemyAttack"), null));
 		Enemy<genericWhite>("White", "WhiteEnemy", false, bullet, pt).transform.position = new Vector3(60, 1, 0);
 
 		GameObject[] spawners = new GameObject[4];
@@ -305,9 +306,8 @@ public static class Scenes
 			Wire(s, "myEnemy", new[] { whiteGround, whiteAir, blackAir, black });
 			Wire(s, "thePlayer", pt);
 			Wire(s, "myObjective", pt);
-			Wire(s, "speed", 30);
-			// Pushed ahead only: a barrage lifts the player, and pulled back by their 3D rule they
-			// would pass under it and run off for good.
+			// Pushed ahead only: their rule measures the distance in 3D, so pulled back while the
+			// player is high in the air they would pass under it and run off for good.
 			Wire(s, "speed2", 0);
 		}
 		// Spawner4 holds closer than its default 40, so that the pounder comes inside the walls
@@ -316,7 +316,6 @@ public static class Scenes
 		s4.MaxDist = 8;
 		s4.myEnemy = new[] { pounder, pounder };
 		s4.thePlayer = s4.myObjective = pt;
-		s4.speed = s4.speed2;
 		s4.speed2 = 0;
 
 		// The course: the start floor, the modules, the mid-ground and the block.

@@ -21,7 +21,9 @@ public class AirFlashScript : MonoBehaviour {
 			startFlashTimer += Time.deltaTime;
 			// A new material copy is made every frame while flashing, so the tint never reaches
 			// the shared material used by other renderers.
-			base1.renderer.material = Instantiate(base1.renderer.material) as Material;
+			Material old = base1.renderer.material;
+			base1.renderer.material = Instantiate(old) as Material;
+			Destroy(old);
 			base1.renderer.material.color = new Color (1f,.05f,.02f);
 		}
 		else

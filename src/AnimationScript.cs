@@ -120,7 +120,7 @@ public class AnimationScript : MonoBehaviour {
 			jump = true;
 		}
 		
-		if(Input.GetKeyDown (KeyCode.W) && jump)
+		else if(Input.GetKeyDown (KeyCode.W) && jump)
 		{
 			animation.Stop("Idle");
 			animation.Stop("Run");

@@ -120,7 +120,7 @@ public class PlayerController : MonoBehaviour {
 	private float comboFTimer = 5.000f;
 	private int maxJumps = 2;
 	public bool canJump = true;
-	public bool startGTimer = true;
+	public bool startGTimer = false;
 	public int slashLunge = 10;
 	public int speed = 20;
 	public int health = 25;
@@ -258,7 +258,7 @@ public class PlayerController : MonoBehaviour {
 		if (isBlack == true){
 			
 		//GrenadeStateBar
-		if(remainingGMeter < 99){
+		if(remainingGMeter < 100){
 			GUI.skin = grenadeMSkin2;
 			GUI.Box(new Rect(Screen.width / 18,Screen.height/1.032f,Screen.width/35, -gMeterBarLength / 5), string.Empty);
 		}
@@ -271,7 +271,7 @@ public class PlayerController : MonoBehaviour {
 			GUI.skin = GskinG;
 			GUI.Box(new Rect(Screen.width / 16.75f,Screen.height/1.0789f,Screen.width/50,Screen.height/32), string.Empty);}
 		//Not Ready	
-		if(remainingGMeter < 99){
+		if(remainingGMeter < 100){
 			GUI.skin = GskinG2;
 			GUI.Box(new Rect(Screen.width / 16.75f,Screen.height/1.0789f,Screen.width/50,Screen.height/32), string.Empty);}
 		

@@ -28,8 +28,7 @@ public class SparkScript : MonoBehaviour {
 		 transform.Translate (new Vector3(speed * Time.deltaTime,0,0));
 		}
 	if(Input.GetKey(KeyCode.A)){
-		 // A and D both move along +X in local space.
-		 transform.Translate (new Vector3(speed * Time.deltaTime,0,0));
+		 transform.Translate (new Vector3(-speed * Time.deltaTime,0,0));
 		}
 	}
 }

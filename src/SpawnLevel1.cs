@@ -13,7 +13,7 @@ public class SpawnLevel1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// This spawns a module every frame while the object exists.
+		// This spawns one module, then turns itself off.
 		int spawnModule = Random.Range(0, myModule.Length);
 		Instantiate(myModule[spawnModule],transform.position,myModule[spawnModule].transform.rotation);
 				
@@ -23,5 +23,6 @@ public class SpawnLevel1 : MonoBehaviour {
 		ASpawn1.gameController = myObjective;
 		ASpawn2.gameController = myObjective;
 		ASpawn3.gameController = myObjective;
+		enabled = false;
 	}
 }

@@ -7,7 +7,7 @@ public class Spawner : MonoBehaviour {
 	float timer;
 	
 	public int MaxDist = 30;
-	public int speed = 1000000;
+	public int speed = 30;
 	public int speed2 = 30;
 	public float spawnTime = 2;
 	
@@ -17,8 +17,7 @@ public class Spawner : MonoBehaviour {
 	}
 	
 	void Update () {
-		// When the distance is exactly MaxDist both moves run. Inside MaxDist the default speed of
-		// 1000000 throws the spawner far along +X in one frame.
+		// When the distance is exactly MaxDist both moves run.
 		if(Vector3.Distance(transform.position, thePlayer.position) >= MaxDist){
 			transform.Translate(new Vector3(-speed2 * Time.deltaTime,0,0));}
 		if(Vector3.Distance(transform.position, thePlayer.position) <= MaxDist){
@@ -32,10 +31,9 @@ public class Spawner : MonoBehaviour {
 				timer = 0;
 				
 				int SpawnLevel = Random.Range(0, myEnemy.Length);
-				Instantiate(myEnemy[SpawnLevel], transform.position, myEnemy[SpawnLevel].transform.rotation);
 				
 				// myEnemy needs four entries whose components match these types by index. The
-				// prefabs are changed, so the target applies to later spawns.
+				// prefabs are changed first, so the target applies to this spawn and later ones.
 				genericWhiteGround ASpawn1 = myEnemy[0].GetComponent<genericWhiteGround>();
 				genericWhiteAir ASpawn2 = myEnemy[1].GetComponent<genericWhiteAir>();
 				genericBlackAir ASpawn3 = myEnemy[2].GetComponent<genericBlackAir>();
@@ -44,6 +42,7 @@ public class Spawner : MonoBehaviour {
 				ASpawn2.thePlayer = myObjective;
 				ASpawn3.thePlayer = myObjective;
 				ASpawn4.thePlayer = myObjective;
+				Instantiate(myEnemy[SpawnLevel], transform.position, myEnemy[SpawnLevel].transform.rotation);
 				Spawner1.spawnCreepWave ++;
 				
 			
@@ -56,7 +55,6 @@ public class Spawner : MonoBehaviour {
 				timer = 0;
 				
 				int SpawnLevel = Random.Range(0, myEnemy.Length);
-				Instantiate(myEnemy[SpawnLevel], transform.position, myEnemy[SpawnLevel].transform.rotation);
 				
 				genericWhiteGround ASpawn1 = myEnemy[0].GetComponent<genericWhiteGround>();
 				genericWhiteAir ASpawn2 = myEnemy[1].GetComponent<genericWhiteAir>();
@@ -66,6 +64,7 @@ public class Spawner : MonoBehaviour {
 				ASpawn2.thePlayer = myObjective;
 				ASpawn3.thePlayer = myObjective;
 				ASpawn4.thePlayer = myObjective;
+				Instantiate(myEnemy[SpawnLevel], transform.position, myEnemy[SpawnLevel].transform.rotation);
 				Spawner1.spawnCreepWave ++;
 				
 		}

@@ -19,7 +19,7 @@ public class Spawner1 : MonoBehaviour {
 	public static int spawnCreepWave = 0;
 	
 	public int MaxDist = 15;
-	public int speed = 1000000;
+	public int speed = 30;
 	public int speed2 = 30;
 	
 	public float spawnTime = 2f;
@@ -50,10 +50,9 @@ public class Spawner1 : MonoBehaviour {
 			timer = 0f;
 			
 			int rand = Random.Range(0, myEnemy.Length);
-			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			// Needs at least four entries in myEnemy, each holding the component named here. The
-			// target is written onto the prefabs themselves.
+			// target is written onto the prefabs themselves, before the copy is made.
 			genericWhiteGround myGWGround = myEnemy[0].GetComponent<genericWhiteGround>();
 			genericWhiteAir myGWAir = myEnemy[1].GetComponent<genericWhiteAir>();
 			genericBlackAir myGBAir = myEnemy[2].GetComponent<genericBlackAir>();
@@ -63,6 +62,7 @@ public class Spawner1 : MonoBehaviour {
 			myGWAir.thePlayer = myObjective;
 			myGBAir.thePlayer = myObjective;
 			myGBlack.thePlayer = myObjective;
+			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			spawnCreepWave++;
 		}
@@ -73,7 +73,6 @@ public class Spawner1 : MonoBehaviour {
 			timer = 0f;
 			
 			int rand = Random.Range(0, myEnemy.Length);
-			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			genericWhiteGround myGWGround = myEnemy[0].GetComponent<genericWhiteGround>();
 			genericWhiteAir myGWAir = myEnemy[1].GetComponent<genericWhiteAir>();
@@ -84,6 +83,7 @@ public class Spawner1 : MonoBehaviour {
 			myGWAir.thePlayer = myObjective;
 			myGBAir.thePlayer = myObjective;
 			myGBlack.thePlayer = myObjective;
+			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			spawnCreepWave++;
 		}

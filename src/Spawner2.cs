@@ -14,7 +14,7 @@ public class Spawner2 : MonoBehaviour {
 	public static int spawnCreepWave = 0;
 	
 	public int MaxDist = 45;
-	public int speed = 1000000;
+	public int speed = 30;
 	public int speed2 = 30;
 	
 	public float spawnTime = 2f;
@@ -43,10 +43,9 @@ public class Spawner2 : MonoBehaviour {
 			timer = 0f;
 			
 			int rand = Random.Range(0, myEnemy.Length);
-			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			// Needs four entries in myEnemy, in this order of components. Setting thePlayer on the
-			// prefabs makes later copies start with myObjective as their target.
+			// prefabs first makes this copy and later ones start with myObjective as their target.
 			genericWhiteGround myGWGround = myEnemy[0].GetComponent<genericWhiteGround>();
 			genericWhiteAir myGWAir = myEnemy[1].GetComponent<genericWhiteAir>();
 			genericBlackAir myGBAir = myEnemy[2].GetComponent<genericBlackAir>();
@@ -56,6 +55,7 @@ public class Spawner2 : MonoBehaviour {
 			myGWAir.thePlayer = myObjective;
 			myGBAir.thePlayer = myObjective;
 			myGBlack.thePlayer = myObjective;
+			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			Spawner1.spawnCreepWave++;
 		}
@@ -66,7 +66,6 @@ public class Spawner2 : MonoBehaviour {
 			timer = 0f;
 			
 			int rand = Random.Range(0, myEnemy.Length);
-			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			genericWhiteGround myGWGround = myEnemy[0].GetComponent<genericWhiteGround>();
 			genericWhiteAir myGWAir = myEnemy[1].GetComponent<genericWhiteAir>();
@@ -77,6 +76,7 @@ public class Spawner2 : MonoBehaviour {
 			myGWAir.thePlayer = myObjective;
 			myGBAir.thePlayer = myObjective;
 			myGBlack.thePlayer = myObjective;
+			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			Spawner1.spawnCreepWave++;
 		}

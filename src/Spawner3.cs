@@ -14,7 +14,7 @@ public class Spawner3 : MonoBehaviour {
 	public static int spawnCreepWave = 0;
 	
 	public int MaxDist = 60;
-	public int speed = 1000000;
+	public int speed = 30;
 	public int speed2 = 30;
 	
 	public float spawnTime = 2f;
@@ -43,7 +43,6 @@ public class Spawner3 : MonoBehaviour {
 			timer = 0f;
 			
 			int rand = Random.Range(0, myEnemy.Length);
-			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			// myEnemy must hold at least four prefabs carrying these components in this order, or
 			// indexing or the assignments below fail.
@@ -56,6 +55,7 @@ public class Spawner3 : MonoBehaviour {
 			myGWAir.thePlayer = myObjective;
 			myGBAir.thePlayer = myObjective;
 			myGBlack.thePlayer = myObjective;
+			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			Spawner1.spawnCreepWave++;
 		}
@@ -66,7 +66,6 @@ public class Spawner3 : MonoBehaviour {
 			timer = 0f;
 			
 			int rand = Random.Range(0, myEnemy.Length);
-			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			genericWhiteGround myGWGround = myEnemy[0].GetComponent<genericWhiteGround>();
 			genericWhiteAir myGWAir = myEnemy[1].GetComponent<genericWhiteAir>();
@@ -77,6 +76,7 @@ public class Spawner3 : MonoBehaviour {
 			myGWAir.thePlayer = myObjective;
 			myGBAir.thePlayer = myObjective;
 			myGBlack.thePlayer = myObjective;
+			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			Spawner1.spawnCreepWave++;
 		}

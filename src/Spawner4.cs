@@ -11,7 +11,7 @@ public class Spawner4 : MonoBehaviour {
 	public static int spawnCreepWave = 0;
 	
 	public int MaxDist = 40;
-	public int speed = 1000000;
+	public int speed = 30;
 	public int speed2 = 30;
 	
 	public float spawnTime = 2f;
@@ -42,7 +42,6 @@ public class Spawner4 : MonoBehaviour {
 			CGameController.pounderSpawn = false;
 			CameraController1.isTrackingPlayer = false;
 			int rand = Random.Range(0, myEnemy.Length);
-			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			// Needs at least two prefabs in myEnemy, both with genericPounderBlack.
 			genericPounderBlack myGPBlackC = myEnemy[0].GetComponent<genericPounderBlack>();
@@ -50,6 +49,7 @@ public class Spawner4 : MonoBehaviour {
 			
 			myGPBlackC.thePlayer = myObjective;
 			myGPBlack.thePlayer = myObjective;
+			Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 			
 			timer = 0f;
 		}

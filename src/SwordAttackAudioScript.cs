@@ -26,13 +26,14 @@ public class SwordAttackAudioScript : MonoBehaviour {
 	void CheckForInput () {
 		
 		// Holding the left mouse button only arms a slash while the player is white; any other
-		// frame stops the sound.
+		// frame stops the sound and disarms it.
 		if(Input.GetKey(KeyCode.Mouse0) && PlayerController.isWhite == true){
 			
 			isSwordSlashing = true;
 		}
 		else{
 			audio.Stop();
+			isSwordSlashing = false;
 		}
 	}
 	

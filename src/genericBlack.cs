@@ -83,7 +83,7 @@ public class genericBlack : MonoBehaviour {
 			animss.SetFloat ("speed", 3f);
 			this.transform.position += transform.forward * speed * Time.deltaTime;
 
-			speedTime =0f;
+			if (!isCooldown) speedTime =0f;
 
 			// Together with the increment at the top of Update, the timer runs at twice real time
 			// here; with weaponCooldown 1 the first charge check passes after about 0.5 s.
@@ -96,7 +96,7 @@ public class genericBlack : MonoBehaviour {
 		        animss.SetFloat ("speed", 0f);//end follow player
 						
 
-			speedTime =0f;
+			if (!isCooldown) speedTime =0f;
 			weaponTimer += Time.deltaTime;
                 Attack();
         }
@@ -131,7 +131,9 @@ public class genericBlack : MonoBehaviour {
 		if (startFlashTime) {
 			GameObject g = theMaterial;
 			startFlashTimer += Time.deltaTime;
-			g.renderer.material = Instantiate(g.renderer.material) as Material;
+			Material old = g.renderer.material;
+			g.renderer.material = Instantiate(old) as Material;
+			Destroy(old);
 			g.renderer.material.color = new Color (1, 0.05f, 0.02f);
 			
 			
@@ -237,7 +239,7 @@ public class genericBlack : MonoBehaviour {
 			Spawner1.spawnCreepWave --;
 			Destroy (gameObject);
 		}
-		if (remainingHealth <= 0) {
+		else if (remainingHealth <= 0) {
 			TutCounterScript.enemyTutKills ++;
 			Spawner1.spawnCreepWave--;
 			Instantiate (theParticles, transform.position, transform.rotation);

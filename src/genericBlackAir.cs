@@ -108,13 +108,12 @@ public class genericBlackAir : MonoBehaviour {
 		}
 	}
 	void CheckForDeath(){
-		// Despawning far from the player frees a wave slot but grants no score; a death in the
-		// same frame decrements the wave counter twice.
+		// Despawning far from the player frees a wave slot but grants no score.
 		if (Vector3.Distance(transform.position, thePlayer.position) >= 150f){
 			Spawner1.spawnCreepWave --;
 			Destroy (gameObject);
 		}
-		if (remainingHealth <= 0) {
+		else if (remainingHealth <= 0) {
 			TutCounterScript.enemyTutKills ++;
 			Spawner1.spawnCreepWave--;
 			Instantiate (theParticles, transform.position, transform.rotation);

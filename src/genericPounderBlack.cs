@@ -133,7 +133,9 @@ public class genericPounderBlack : MonoBehaviour {
 		if (startFlashTime) {
 			GameObject g = theMaterial;
 			startFlashTimer += Time.deltaTime;
-			g.renderer.material = Instantiate(g.renderer.material) as Material;
+			Material old = g.renderer.material;
+			g.renderer.material = Instantiate(old) as Material;
+			Destroy(old);
 			g.renderer.material.color = new Color (1, 0.05f, 0.02f);
 			
 			
@@ -152,8 +154,8 @@ public class genericPounderBlack : MonoBehaviour {
 		return Physics.Raycast(transform.position, -Vector3.up , distToGround + 5);
 	}
 	/// <summary>
-	/// Unlike the smaller enemy, only weaponTimer gates the attack, and it is never reset here, so
-	/// once past the cooldown an attack spawns every frame while in range.
+	/// Unlike the smaller enemy, only weaponTimer gates the attack; each attack resets it, so one
+	/// spawns every weaponCooldown while in range.
 	/// </summary>
 	void Attack(){
 		if(weaponTimer >= weaponCooldown){
@@ -167,6 +169,7 @@ public class genericPounderBlack : MonoBehaviour {
 			gIsAttacking = false;
 			// Each spawned attack object lives half a second.
 			Destroy (clone.gameObject, .5f);
+			weaponTimer = 0f;
 		}
 	}
 	

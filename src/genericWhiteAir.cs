@@ -96,13 +96,12 @@ public class genericWhiteAir : MonoBehaviour {
 		}
 	}
 	void CheckForDeath(){
-		// Despawning beyond 150 units frees a wave slot without credit; if it also dies in that
-		// frame the wave counter is decremented twice.
+		// Despawning beyond 150 units frees a wave slot without credit.
 		if (Vector3.Distance(transform.position, thePlayer.position) >= 150f){
 			Spawner1.spawnCreepWave --;
 			Destroy (gameObject);
 		}
-		if (remainingHealth <= 0) {
+		else if (remainingHealth <= 0) {
 			TutCounterScript.enemyTutKills ++;
 			Spawner1.spawnCreepWave--;
 			Instantiate (theParticles, transform.position, transform.rotation);

@@ -107,7 +107,7 @@ public class genericWhiteGround : MonoBehaviour {
 			
 			animss.SetFloat("speed",3);
 			transform.position += transform.forward * speed * Time.deltaTime; 
-			speedTime = 0;
+			if (!isCooldown) speedTime = 0;
 			weaponTimer += Time.deltaTime;
 			Attack();
 		}
@@ -117,7 +117,7 @@ public class genericWhiteGround : MonoBehaviour {
 		if (Vector3.Distance(transform.position, thePlayer.position) <= Min2Dist)
 		{
 			animss.SetFloat("speed",0);
-			speedTime = 0f;
+			if (!isCooldown) speedTime = 0f;
 			weaponTimer += Time.deltaTime;
 			Attack();
 		}
@@ -151,7 +151,9 @@ public class genericWhiteGround : MonoBehaviour {
 		startFlashTimer += Time.deltaTime;
 		// A fresh material copy is assigned each frame of the flash so the tint does not land on
 		// the shared material.
-		theMaterial.renderer.material = Instantiate(theMaterial.renderer.material) as Material;
+		Material old = theMaterial.renderer.material;
+		theMaterial.renderer.material = Instantiate(old) as Material;
+		Destroy(old);
 		theMaterial.renderer.material.color = new Color(1f, (.05f), (.02f));
 		
 	}
@@ -325,7 +327,7 @@ public class genericWhiteGround : MonoBehaviour {
 			
 			}	
 	
-		if (remainingHealth <= 0)
+		else if (remainingHealth <= 0)
 			{
 				TutCounterScript.enemyTutKills ++;
 				

@@ -16,13 +16,13 @@ public class midGroundParallaxScript1 : MonoBehaviour {
 	void Update () 
 	{
 		
-		// Once 300 or more units from the player, the layer jumps 50 units along x every frame
-		// until it is back in range.
+		// Once 300 or more units from the player, the layer jumps 50 units along x toward the
+		// player every frame until it is back in range.
 		if ((Vector3.Distance(transform.position, thePlayer.position) >= MaxDist))
 		{
 			
 			
-			transform.Translate(new Vector3(50f ,0 ,0));
+			transform.Translate(new Vector3(transform.position.x > thePlayer.position.x ? -50f : 50f ,0 ,0));
 			
 			
 		}

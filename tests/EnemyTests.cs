@@ -44,6 +44,30 @@ public class EnemyTests
 		Assert.True(PlayerController.remainingHealth < 25);
 	}
 
+	// Frames of the charge of an enemy kept just ahead of the player, as the player's body would hold it.
+	static int ChargeFrames(GameObject e, System.Func<bool> charging)
+	{
+		int frames = 0;
+		for (int i = 0; i < 600 && (frames == 0 || charging()); i++)
+		{
+			e.transform.position = Play.Player.transform.position + new Vector3(1.5f, 0, 0);
+			Play.Frames(1);
+			if (charging()) frames++;
+		}
+		return frames;
+	}
+
+	[Fact]
+	public void AChargeEndsAfterItsTimeWhileTheEnemyStaysClose()
+	{
+		Play.Match();
+		genericWhiteGround white = Enemy(0, 1.5f).GetComponent<genericWhiteGround>();
+		Assert.InRange(ChargeFrames(white.gameObject, () => white.isCooldown), 66, 70);
+		Object.Destroy(white.gameObject);
+		genericBlack black = Enemy(3, 1.5f).GetComponent<genericBlack>();
+		Assert.InRange(ChargeFrames(black.gameObject, () => black.isCooldown), 238, 242);
+	}
+
 	[Fact]
 	public void ABlacksBlowCostsHealthAndThePlayerStaysOnTheLane()
 	{

@@ -38,7 +38,17 @@ public static class Play
 	/// <summary>Spawner1's enemy prefabs: WhiteGround, WhiteAir, BlackAir and Black (the spawners are on after a frame of play).</summary>
 	public static GameObject[] Kinds { get { return Obj("Spawner1").GetComponent<Spawner1>().myEnemy; } }
 
-	public static GameObject Copy(GameObject prefab, Vector3 at) { return (GameObject)UnityEngine.Object.Instantiate(prefab, at, prefab.transform.rotation); }
+	// A copy of a prefab; an enemy gets the player as its target, as a spawner gives it.
+	public static GameObject Copy(GameObject prefab, Vector3 at)
+	{
+		GameObject o = (GameObject)UnityEngine.Object.Instantiate(prefab, at, prefab.transform.rotation);
+		foreach (MonoBehaviour b in o.GetComponents<MonoBehaviour>())
+		{
+			FieldInfo f = b.GetType().GetField("thePlayer");
+			if (f != null && f.GetValue(b) == null) f.SetValue(b, Player.transform);
+		}
+		return o;
+	}
 
 	// Runs frames and counts the objects of this name made in them.
 	public static int Made(string name, int frames, params KeyCode[] keys)

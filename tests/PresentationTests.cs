@@ -33,6 +33,10 @@ public class PresentationTests
 		Assert.Equal(-250f, X("FarLayer"), 1);
 		Play.Frames(10);
 		Assert.InRange(Vector3.Distance(Play.Obj("FarLayer").transform.position, Play.Player.transform.position), 250f, 300f);
+		// From the player's right side too.
+		Play.Obj("FarLayer").transform.position = new Vector3(400, 3, 50);
+		Play.Frames(13);
+		Assert.InRange(Vector3.Distance(Play.Obj("FarLayer").transform.position, Play.Player.transform.position), 250f, 300f);
 	}
 
 	[Fact]
@@ -92,6 +96,10 @@ public class PresentationTests
 		Play.Frames(5, KeyCode.Mouse0);
 		Assert.True(Play.Obj("SwordAudio").audio.isPlaying);
 		Play.Frames(1);
+		Assert.False(Play.Obj("SwordAudio").audio.isPlaying);
+		// A click of one frame is not replayed once the button is up.
+		Play.Frames(1, KeyCode.Mouse0);
+		Play.Frames(30);
 		Assert.False(Play.Obj("SwordAudio").audio.isPlaying);
 		Play.Frames(1, KeyCode.Space);
 		Assert.True(Play.Logged("Player plays BlackClip once"));
@@ -153,9 +161,13 @@ public class PresentationTests
 		Play.Copy(Play.Controller.bulletPrefab, ground.transform.position);
 		Color red = new Color(1, 0.05f, 0.02f);
 		Play.Frames(2);
-		Assert.Equal(red, air.GetComponent<AirFlashScript>().theMaterial.renderer.material.color);
+		Material flash = air.GetComponent<AirFlashScript>().theMaterial.renderer.material;
+		Assert.Equal(red, flash.color);
 		Assert.Equal(red, ground.GetComponent<genericWhiteGround>().theMaterial.renderer.material.color);
-		Play.Frames(7);
+		// Each frame's copy replaces and destroys the one before.
+		Play.Frames(1);
+		Assert.True(flash == null);
+		Play.Frames(6);
 		Assert.Equal(Color.white, air.GetComponent<AirFlashScript>().theMaterial.renderer.material.color);
 		Assert.Equal(Color.white, ground.GetComponent<genericWhiteGround>().theMaterial.renderer.material.color);
 	}

@@ -126,9 +126,8 @@ public class WorldTests
 		PounderBetweenWalls();
 		Assert.True(Play.Obj("Spawner3").active);
 		Assert.InRange(Play.Obj("Spawner3").transform.position.x - Play.Player.transform.position.x, 55f, 61f);
-		// Standing by it, its barrage lifts the player.
-		Play.Frames(270);
-		Assert.True(Play.Player.transform.position.y > 15);
+		// Standing by it, it strikes once every 3 s.
+		Assert.Equal(2, Play.Made("attack(Clone)", 420));
 		float camera = Play.Obj("Main Camera").transform.position.x;
 		Play.Frames(30, KeyCode.A);
 		Assert.Equal(camera, Play.Obj("Main Camera").transform.position.x);
@@ -147,8 +146,7 @@ public class WorldTests
 		Play.Frames(30);
 		Assert.NotEqual(camera, Play.Obj("Main Camera").transform.position.x);
 
-		// The spawners stay ahead of the player that the barrage lifted, and the next pounder comes
-		// between the walls again.
+		// The spawners stay ahead of the player, and the next pounder comes between the walls again.
 		Assert.True(Play.Obj("Spawner1").transform.position.x > Play.Player.transform.position.x);
 		Assert.True(Play.Obj("Spawner4").transform.position.x > Play.Player.transform.position.x);
 		TheEvent.levelCounter = 9;

@@ -124,6 +124,13 @@ namespace UnityEngine
 
 	public sealed class Renderer : Component
 	{
-		public Material material;
+		Material shared, own;
+
+		// As in Unity, the first read gives this renderer a copy of its own.
+		public Material material
+		{
+			get { if (own == null && shared != null) own = (Material)Instantiate(shared); return own; }
+			set { shared = own = value; }
+		}
 	}
 }
