@@ -8,7 +8,7 @@ public class SpawnLevel : MonoBehaviour {
 	public Transform gameController;
 	public Transform myObjective;
 	
-	private float cooldown = (float)(0.012);
+	private float cooldown = 0.012f;
 	
 	void Start() {
 		print ("spawn Module");
