@@ -30,7 +30,7 @@ public class Spawner : MonoBehaviour {
 		if (timer > spawnTime && Spawner1.spawnCreepWave <= 4 && CGameController.spawnAmountCounter <= 1){
 				timer = 0;
 				
-				int SpawnLevel = Random.Range(0, myEnemy.Length);
+				int rand = Random.Range(0, myEnemy.Length);
 				
 				// myEnemy needs four entries whose components match these types by index. The
 				// prefabs are changed first, so the target applies to this spawn and later ones.
@@ -42,7 +42,7 @@ public class Spawner : MonoBehaviour {
 				ASpawn2.thePlayer = myObjective;
 				ASpawn3.thePlayer = myObjective;
 				ASpawn4.thePlayer = myObjective;
-				Instantiate(myEnemy[SpawnLevel], transform.position, myEnemy[SpawnLevel].transform.rotation);
+				Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 				Spawner1.spawnCreepWave ++;
 				
 			
@@ -54,7 +54,7 @@ public class Spawner : MonoBehaviour {
 		if (timer > spawnTime && Spawner1.spawnCreepWave <= 7 && CGameController.spawnAmountCounter == 2){
 				timer = 0;
 				
-				int SpawnLevel = Random.Range(0, myEnemy.Length);
+				int rand = Random.Range(0, myEnemy.Length);
 				
 				genericWhiteGround ASpawn1 = myEnemy[0].GetComponent<genericWhiteGround>();
 				genericWhiteAir ASpawn2 = myEnemy[1].GetComponent<genericWhiteAir>();
@@ -64,7 +64,7 @@ public class Spawner : MonoBehaviour {
 				ASpawn2.thePlayer = myObjective;
 				ASpawn3.thePlayer = myObjective;
 				ASpawn4.thePlayer = myObjective;
-				Instantiate(myEnemy[SpawnLevel], transform.position, myEnemy[SpawnLevel].transform.rotation);
+				Instantiate(myEnemy[rand], transform.position, myEnemy[rand].transform.rotation);
 				Spawner1.spawnCreepWave ++;
 				
 		}
