@@ -17,18 +17,16 @@ public class AirFlashScript : MonoBehaviour {
 	void Update () {
 		if (startFlashTime)
 		{
-			GameObject base1 = theMaterial;
 			startFlashTimer += Time.deltaTime;
 			// A new material copy is made every frame while flashing, so the tint never reaches
 			// the shared material used by other renderers.
-			Material old = base1.renderer.material;
-			base1.renderer.material = Instantiate(old) as Material;
+			Material old = theMaterial.renderer.material;
+			theMaterial.renderer.material = Instantiate(old) as Material;
 			Destroy(old);
-			base1.renderer.material.color = new Color (1f,.05f,.02f);
+			theMaterial.renderer.material.color = new Color (1f,.05f,.02f);
 		}
 		else
 		{
-			GameObject base1 = theMaterial;
 			theMaterial.renderer.material.color = Color.white;
 		}
 		if (startFlashTimer >= flashTimed)

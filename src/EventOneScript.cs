@@ -58,8 +58,7 @@ public class EventOneScript : MonoBehaviour {
 		if(GUI.Button(new Rect(Screen.width/2.5f,Screen.height / 1.5f,Screen.width / 5,Screen.height / 10), " Continue "))
 			{
 				Time.timeScale = 1;
-				AudioSource temp = GetComponent<AudioSource>();
-				buttonSource = temp;
+				buttonSource = GetComponent<AudioSource>();
 				buttonSource.PlayOneShot(buttonPress);
 				PlayerController.canMove = true;
 				Screen.showCursor = false;

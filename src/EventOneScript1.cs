@@ -76,8 +76,7 @@ public class EventOneScript1 : MonoBehaviour {
                 Time.timeScale = 1;
 
 
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
 
                 Spawner1.spawnCreepWave = 0;

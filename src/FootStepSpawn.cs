@@ -41,15 +41,13 @@ public class FootStepSpawn : MonoBehaviour {
             // one is.
             if (PlayerController.isLookRight == true)
             {
-                GameObject particleClone;
-                particleClone = Instantiate(stepParticles, stepSpawn.transform.position, stepSpawn.transform.rotation) as GameObject;
+                Instantiate(stepParticles, stepSpawn.transform.position, stepSpawn.transform.rotation);
 
                 stepTime = 0;
             }
             else if(PlayerController.isLookLeft == true)
             {
-                GameObject particleClone;
-                particleClone = Instantiate(stepParticles2, stepSpawn.transform.position, stepSpawn.transform.rotation) as GameObject;
+                Instantiate(stepParticles2, stepSpawn.transform.position, stepSpawn.transform.rotation);
 
                 stepTime = 0;
             }

@@ -23,16 +23,14 @@ public class FormTransformScript : MonoBehaviour
         // Both checks can pass in one frame if both form flags are set, playing both clips.
         if (Input.GetKeyDown(KeyCode.Space) && PlayerController.isWhite == true)
         {
-            AudioSource placeSound = GetComponent<AudioSource>();
-            placeSource = placeSound;
+            placeSource = GetComponent<AudioSource>();
             placeSource.volume = 0.6f;
             placeSource.PlayOneShot(WhiteClip);
         }
 
         if (Input.GetKeyDown(KeyCode.Space) && PlayerController.isBlack == true)
         {
-            AudioSource placeSound = GetComponent<AudioSource>();
-            placeSource = placeSound;
+            placeSource = GetComponent<AudioSource>();
             placeSource.volume = 0.6f;
             placeSource.PlayOneShot(BlackClip);
         }

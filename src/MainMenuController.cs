@@ -91,8 +91,7 @@ public class MainMenuController : MonoBehaviour {
             {
                 
 
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
 
                 isTutorial = true;
@@ -104,8 +103,7 @@ public class MainMenuController : MonoBehaviour {
             {
 
 
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
 
                 // Scene index 2 is loaded directly from the start screen, skipping the tutorial.
@@ -117,8 +115,7 @@ public class MainMenuController : MonoBehaviour {
             && isStart == true)
             {
 
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
                 
                 Application.Quit();
@@ -148,8 +145,7 @@ public class MainMenuController : MonoBehaviour {
                 isTutorial = false;
                 isTutorial2 = false;
                 
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
             }
 
@@ -157,8 +153,7 @@ public class MainMenuController : MonoBehaviour {
             // screen.
             if (GUI.Button(new Rect(Screen.width / 5.75f, Screen.height / 16f, (Screen.width / 30), (Screen.height / 20)), "X"))
             {
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
                 
                 isTutorial = false;
@@ -185,8 +180,7 @@ public class MainMenuController : MonoBehaviour {
             if (GUI.Button(new Rect(Screen.width / 2.5f, Screen.height / 1.25f, (Screen.width / 5), (Screen.height / 10)), "Continue")
             && isTutorial1 == true)
             {
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
 
                 isTutorial1 = false;
@@ -196,8 +190,7 @@ public class MainMenuController : MonoBehaviour {
 
             if (GUI.Button(new Rect(Screen.width / 5.75f, Screen.height / 16f, (Screen.width / 30), (Screen.height / 20)), "X"))
             {
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
 
                 isTutorial = false;
@@ -223,8 +216,7 @@ public class MainMenuController : MonoBehaviour {
             if (GUI.Button(new Rect(Screen.width / 2.5f, Screen.height / 1.25f, (Screen.width / 5), (Screen.height / 10)), "Continue")
             && isTutorial2 == true)
             {
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
                 
                 // The last page's Continue loads scene index 1 instead of setting another flag.
@@ -233,8 +225,7 @@ public class MainMenuController : MonoBehaviour {
 
             if (GUI.Button(new Rect(Screen.width / 5.75f, Screen.height / 16f, (Screen.width / 30), (Screen.height / 20)), "X"))
             {
-                AudioSource buttonSound = GetComponent<AudioSource>();
-                buttonSource = buttonSound;
+                buttonSource = GetComponent<AudioSource>();
                 buttonSource.PlayOneShot(buttonPress);
 
                 isTutorial = false;

@@ -137,12 +137,7 @@ public class PlayerController : MonoBehaviour {
 		weaponTimer = 0;
 		canMove = true;
 		anim = GetComponent<Animator>();
-		// The alpha set on c is never written back; the combo text starts fully transparent
-		// through the Color32 on the next line.
-		Color c = comboText.color;
-		c.a = Mathf.Sin(Time.time * 5);
 		comboText.color = new Color32(0,0,0,0);
-		c.a = 0f;
 		currentScore = 0;
 		gunShot = false;
 		currentCombo = 0;
@@ -187,13 +182,6 @@ public class PlayerController : MonoBehaviour {
 			
 		}
 		
-		GameObject targetKatana = theKatana;
-		targetKatana.name = theKatana.name;
-		
-		GameObject targetLeftGun = leftGun;
-		GameObject targetRightGun = rightGun;
-		targetLeftGun.name = leftGun.name;
-		targetRightGun.name = rightGun.name;
 		Physics.gravity = new Vector3(0f, -30f, 0f);
 		if (currentCombo > 0){
 			FadeIn();}

@@ -13,9 +13,7 @@ public class dude : MonoBehaviour {
 	void Update () {
 		
 		// Turns to face the player's current position every frame; thePlayer must be assigned.
-		Vector3 lookTarget = new Vector3 (thePlayer.position.x, thePlayer.position.y, thePlayer.position.z);
-		
-		transform.LookAt(lookTarget);
+		transform.LookAt(thePlayer);
 		
 	}
 }

@@ -129,17 +129,15 @@ public class genericBlack : MonoBehaviour {
 		// Each frame of the flash clones the renderer's material before tinting it, so this
 		// object's tint is kept off the shared material.
 		if (startFlashTime) {
-			GameObject g = theMaterial;
 			startFlashTimer += Time.deltaTime;
-			Material old = g.renderer.material;
-			g.renderer.material = Instantiate(old) as Material;
+			Material old = theMaterial.renderer.material;
+			theMaterial.renderer.material = Instantiate(old) as Material;
 			Destroy(old);
-			g.renderer.material.color = new Color (1, 0.05f, 0.02f);
+			theMaterial.renderer.material.color = new Color (1, 0.05f, 0.02f);
 			
 			
 		}
 		else{
-			GameObject h = theMaterial;
 			theMaterial.renderer.material.color = Color.white;	
 			
 		}

@@ -124,7 +124,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 	}
