@@ -170,6 +170,13 @@ public class PresentationTests
 		Play.Frames(6);
 		Assert.Equal(Color.white, air.GetComponent<AirFlashScript>().theMaterial.renderer.material.color);
 		Assert.Equal(Color.white, ground.GetComponent<genericWhiteGround>().theMaterial.renderer.material.color);
+		// A later copy of the same kind flashes too: it shares the prefab's material, which no flash destroys.
+		GameObject air2 = Play.Copy(kinds[1], new Vector3(-10, 30, 0));
+		Play.Copy(Play.Controller.bulletPrefab, air2.transform.position);
+		Play.Frames(2);
+		Assert.Equal(red, air2.GetComponent<AirFlashScript>().theMaterial.renderer.material.color);
+		Play.Frames(7);
+		Assert.Equal(Color.white, air2.GetComponent<AirFlashScript>().theMaterial.renderer.material.color);
 	}
 
 	[Fact]

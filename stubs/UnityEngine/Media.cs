@@ -132,5 +132,8 @@ namespace UnityEngine
 			get { if (own == null && shared != null) own = (Material)Instantiate(shared); return own; }
 			set { shared = own = value; }
 		}
+
+		// A copy made by Instantiate shares the material until its own first read.
+		internal override void Made() { own = null; }
 	}
 }
